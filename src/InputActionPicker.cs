@@ -12,7 +12,7 @@ using GameAction;
 using System;
 using UnityEngine;
 
-public class InputActionPicker : MonoBehaviour, IActionPicker
+public class InputActionPicker : MonoBehaviour, IActionPicker, ICombatSpellPicker
 {
     public Rect _initialButton = new Rect(50, 50, 100, 50);
     public int _buttonYMoveDownBy = 50;

@@ -29,7 +29,7 @@ public class MoveGameObject : MonoBehaviour
 		if (_delayTimer < _delay)
 		{
 			_delayTimer += Time.deltaTime;
-			if (_delayTimer >= _delayTimer)
+			if (_delayTimer >= _delay)
 			{
 				_positionTweener = Tweener.Tween(transform.position, _finalPosition, _moveTime, _tweenType);
 			}

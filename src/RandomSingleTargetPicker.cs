@@ -1,5 +1,5 @@
 /*
- * Puts one choice, chosen uniformly at random, into the first slot of Targets.
+ * Makes one choice, chosen uniformly at random, the only target.
  */
 using System.Collections.Generic;
 
@@ -9,8 +9,9 @@ public class RandomSingleTargetPicker : SingleTargetPicker
         : base(filter)
     { }
 
-    protected virtual void SelectFromChoices(List<CombatCharacter> choices)
+    protected override void SelectFromChoices(List<CombatCharacter> choices)
     {
-        Targets[0] = choices[UnityEngine.Random.Range(0, choices.Count)];
+        Targets.Clear();
+        Targets.Add(choices[UnityEngine.Random.Range(0, choices.Count)]);
     }
 }
