@@ -61,7 +61,7 @@ public class CombatStarter : MonoBehaviour
         new HolyKnightEffect(player);
 
         Fighter foe = AddFighter(pikeman, new RandomActionPicker(), enemies, players);
-        foe.Actions.Add(new DamageTargetsAction(4, new RandomSingleTargetPicker(new EnemyTargetFilter(new ITargetFilterRule[] { new AliveTargetFilterRule() })),
+        foe.Actions.Add(new DamageTargetsAction(4, new RandomSingleTargetPicker(enemyFilter),
             EnemyCombatAnimationFactory.CreateArrowAnimation(), Cost(0, 0, 0), pikeman, false, false, "Thrust", "Deal 4 damage."));
         new PikemenEffect(pikeman, 2, CombatAnimationFactory.CreateAttackAnimation(), true);
 
