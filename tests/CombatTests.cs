@@ -176,9 +176,14 @@ public class CombatTests : SceneTest
     {
         CombatCharacter a = Make.Character(), b = Make.Character();
         RandomSingleTargetPicker single = new RandomSingleTargetPicker(Make.Enemies());
-        single.BeginPicking(L(), L(a, b), a, () => { });
-        single.BeginPicking(L(), L(a, b), a, () => { });
-        Assert.Single(single.Targets);
+        HashSet<CombatCharacter> picked = new HashSet<CombatCharacter>();
+        for (int i = 0; i < 40; i++)
+        {
+            single.BeginPicking(L(), L(a, b), a, () => { });
+            Assert.Single(single.Targets);
+            picked.Add(single.Targets[0]);
+        }
+        Assert.Equal(2, picked.Count);
         RandomMultiTargetPicker unique = new RandomMultiTargetPicker(Make.Enemies(), 3, true);
         unique.BeginPicking(L(), L(a, b), a, () => { });
         Assert.Equal(2, unique.Targets.Count);
