@@ -60,7 +60,7 @@ public class MultiActionCombatAction : IAction, ICombatAction
 
     public void MakeActionUseable(CombatCharacter character, IWorldSpellPicker spellPicker, ICombatSpellPicker cSpellPicker)
     {
-        ActionActivator.MakeCombatActionUseable(character, cSpellPicker, (ICombatAction)this);
+        ActionActivator.MakeCombatActionUseable(character, cSpellPicker, this);
     }
 
     public void MakeActionUseable(CombatCharacter character, 
@@ -68,7 +68,7 @@ public class MultiActionCombatAction : IAction, ICombatAction
         ICombatSpellPicker cSpellPicker,
         Vector3 startPosition)
     {
-        ActionActivator.MakeCombatActionUseable(character, cSpellPicker, (ICombatAction)this, startPosition);
+        ActionActivator.MakeCombatActionUseable(character, cSpellPicker, this, startPosition);
     }
 
     public bool CanAfford()
